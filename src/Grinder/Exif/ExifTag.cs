@@ -1,0 +1,32 @@
+namespace Grinder.Exif
+{
+    public sealed class ExifTag
+    {
+        #region Public properties
+
+        public int Id { get; set; }
+        public string FieldName { get; set; }
+        public string Description { get; set; }
+        public object Value { get; set; }
+
+        #endregion
+
+        #region Constructors
+
+        public ExifTag() { }
+
+        public ExifTag(int id, string fieldName, string description)
+        {
+            Id = id;
+            Description = description;
+            FieldName = fieldName;
+        }
+
+        #endregion
+
+        public override string ToString()
+        {
+            return string.Format("Field Id:\t{0}\nField Name:\t{1}\nDescription:\t{2}\nField Value:\t{3}", Id, FieldName, Description, Value);
+        }
+    }
+}

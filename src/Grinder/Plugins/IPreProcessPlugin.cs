@@ -1,0 +1,11 @@
+namespace Grinder.Plugins
+{
+    /// <summary>
+    /// Plugin that takes a file path and returns a path string.
+    /// </summary>
+    public interface IPreProcessPlugin
+    {
+        string Name { get; }
+        string ProcessFile(string file);
+    }
+}

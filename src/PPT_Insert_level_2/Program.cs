@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+
+namespace PPT_Insert_level_2
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            // BaseDirectory ends with a directory separator, so plain string concatenation below
+            // builds a path inside this folder.
+            string sPath1 = AppDomain.CurrentDomain.BaseDirectory;
+            Console.WriteLine(sPath1);
+
+            DirectoryInfo directory = new DirectoryInfo(sPath1);
+            // A three-letter extension pattern also matches longer ones, so .pptx, .docx and .xlsx
+            // files are caught too.
+            FileInfo[] files = directory.GetFiles("*.ppt");
+            foreach (FileInfo file in files)
+            {
+                // No check for an existing prefix, so each run adds another label; MoveTo throws
+                // if the target name already exists.
+                file.MoveTo(sPath1 + "(Secret Level 2) " + file.Name);
+            }
+
+            DirectoryInfo directory1 = new DirectoryInfo(sPath1);
+            FileInfo[] files1 = directory1.GetFiles("*.doc");
+            foreach (FileInfo file1 in files1)
+            {
+                file1.MoveTo(sPath1 + "(Secret Level 2) " + file1.Name);
+            }
+
+
+            DirectoryInfo directory2 = new DirectoryInfo(sPath1);
+            FileInfo[] files2 = directory2.GetFiles("*.csv");
+            foreach (FileInfo file2 in files2)
+            {
+                file2.MoveTo(sPath1 + "(Secret Level 2) " + file2.Name);
+            }
+
+            DirectoryInfo directory3 = new DirectoryInfo(sPath1);
+            FileInfo[] files3 = directory3.GetFiles("*.xls");
+            foreach (FileInfo file3 in files3)
+            {
+                file3.MoveTo(sPath1 + "(Secret Level 2) " + file3.Name);
+            }
+            Console.WriteLine("Hi Alex, This app is created by Sam Lee^^! Thanks Chris");
+            Console.ReadKey();
+        }
+    }
+}
