@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Navigation;
+using LicenseManager = Rnm.Native.Licensing.LicenseManager;
 
 namespace Renamer
 {
