@@ -47,7 +47,7 @@ namespace Grinder.Tests
         {
             FileInfo file = AddFile("holiday.txt", "");
 
-            Assert.Equal("005 liday holi.txt", NewName(file, "[###] [substr:2,99] [substr:0,4]", 5));
+            Assert.Equal("005 liday holi ay.txt", NewName(file, "[###] [substr:2,99] [substr:0,4] [substr:5,2]", 5));
         }
 
         [Fact]
@@ -74,6 +74,18 @@ namespace Grinder.Tests
             string target = mode == FileProcessingMode.Rename ? _folder.FullName : destination;
             Assert.Equal("text", File.ReadAllText(Path.Combine(target, "sub", "new.txt")));
             Assert.Equal(mode == FileProcessingMode.Copy, File.Exists(file.FullName));
+        }
+
+        [Theory]
+        [InlineData(FileProcessingMode.Rename)]
+        [InlineData(FileProcessingMode.Move)]
+        public void ProcessFileKeepsAFileGivenItsOwnName(FileProcessingMode mode)
+        {
+            FileInfo file = AddFile("same.txt", "text");
+
+            FileRenamer.ProcessFile(new ProcessFileParams(file, "same.txt", mode, _folder.FullName, false));
+
+            Assert.Equal("text", File.ReadAllText(file.FullName));
         }
 
         [Fact]

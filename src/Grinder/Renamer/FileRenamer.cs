@@ -129,18 +129,17 @@ namespace Grinder.Renamer
               {
                 var startIndex = Convert.ToInt32(tok.Arguments[0]);
                 var endIndex = Convert.ToInt32(tok.Arguments[1]);
-                // An out-of-range start falls back to 0 and an out-of-range end to the full
-                // length, so "[substr:2,99]" on "holiday" gives "liday".
+                // An out-of-range start falls back to 0, and an out-of-range end or one before the
+                // start to the full length, so "[substr:2,99]" on "holiday" gives "liday" and
+                // "[substr:5,2]" gives "ay".
                 if (startIndex >= nameWoutExt.Length || startIndex < 0)
                 {
                   startIndex = 0;
                 }
-                if (endIndex > nameWoutExt.Length || endIndex <= 0)
+                if (endIndex > nameWoutExt.Length || endIndex <= 0 || endIndex < startIndex)
                 {
                   endIndex = nameWoutExt.Length;
                 }
-                // If start is greater than end after clamping, the length is negative and
-                // Substring throws ArgumentOutOfRangeException, which this catch does not handle.
                 replacement = nameWoutExt.Substring(startIndex, endIndex - startIndex);
               }
               catch (FormatException)
@@ -362,14 +361,12 @@ namespace Grinder.Renamer
                     File.Copy(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
                     break;
                 case FileProcessingMode.Move:
-                    // Move and rename copy then delete, so a failed copy leaves the source in
-                    // place.
-                    File.Copy(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
-                    File.Delete(processFileParams.File.FullName);
+                    // A failed move leaves the source in place, and a new name equal to the old one,
+                    // or differing only in case, keeps the file.
+                    File.Move(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
                     break;
                 case FileProcessingMode.Rename:
-                    File.Copy(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
-                    File.Delete(processFileParams.File.FullName);
+                    File.Move(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
                     break;
             }
         }
