@@ -35,57 +35,87 @@ namespace Renamer
         private void RenameButton_Click(object sender, RoutedEventArgs e)
         {
             int fileNumber = 1;
+            List<string> renamedFiles = new List<string>();
 
-            foreach (string filePath in selectedFiles)
+            try
             {
-                string directory = Path.GetDirectoryName(filePath);
-                string extension = Path.GetExtension(filePath);
-                string nameWithoutExtension = Path.GetFileNameWithoutExtension(filePath);
+                foreach (string filePath in selectedFiles)
+                {
+                    string directory = Path.GetDirectoryName(filePath);
+                    string extension = Path.GetExtension(filePath);
+                    string nameWithoutExtension = Path.GetFileNameWithoutExtension(filePath);
 
-                string newName = "";
-                // Numbers follow the dialog's FileNames order, so "1" goes to whichever path comes
-                // first there.
-                newName = fileNumber.ToString();
-                fileNumber++;
-                string newPath = Path.Combine(directory, newName + extension);
+                    string newName = "";
+                    // Numbers follow the dialog's FileNames order, so "1" goes to whichever path comes
+                    // first there.
+                    newName = fileNumber.ToString();
+                    fileNumber++;
+                    string newPath = Path.Combine(directory, newName + extension);
 
-                // File.Move throws if the target name already exists, leaving earlier files
-                // renamed and the list still holding their old paths.
-                File.Move(filePath, newPath);
+                    // File.Move throws if the target name already exists; the batch stops there and
+                    // the files before it keep their new names.
+                    File.Move(filePath, newPath);
+                    renamedFiles.Add(newPath);
+                }
+
+                MessageBox.Show("Files renamed successfully!");
+            }
+            catch (IOException ex)
+            {
+                MessageBox.Show(ex.Message);
             }
 
-            MessageBox.Show("Files renamed successfully!");
+            // The list then holds each file's path as it now stands, for the next click.
+            selectedFiles = renamedFiles.Concat(selectedFiles.Skip(renamedFiles.Count)).ToList();
+            fileListBox.ItemsSource = selectedFiles;
         }
 
     private void RenameWithCheckBoxButton_Click(object sender, RoutedEventArgs e)
 {
-    foreach (string filePath in selectedFiles)
+    List<string> renamedFiles = new List<string>();
+
+    try
     {
-        string directory = Path.GetDirectoryName(filePath);
-        string extension = Path.GetExtension(filePath);
-        string nameWithoutExtension = Path.GetFileNameWithoutExtension(filePath);
-
-        // Remove leading zeros from the file name
-        string newName = "";
-        // Counts only leading '0' characters, e.g. "0007" gives 4 - 1 = 3; a name made only of
-        // zeros trims to empty.
-        int leadingZeros = nameWithoutExtension.Length - nameWithoutExtension.TrimStart('0').Length;
-        newName = nameWithoutExtension.TrimStart('0');
-
-        // Put all but one of the removed zeros back after the first character
-        if (leadingZeros > 1)
+        foreach (string filePath in selectedFiles)
         {
-            // Insert at index 1 needs newName to be non-empty, so an all-zero name throws here;
-            // "00012" becomes "1" then "102".
-            newName = newName.Insert(1, new string('0', leadingZeros - 1));
+            string directory = Path.GetDirectoryName(filePath);
+            string extension = Path.GetExtension(filePath);
+            string nameWithoutExtension = Path.GetFileNameWithoutExtension(filePath);
+
+            // Remove leading zeros from the file name
+            string newName = "";
+            // Counts only leading '0' characters, e.g. "0007" gives 4 - 1 = 3; a name made only of
+            // zeros trims to empty.
+            int leadingZeros = nameWithoutExtension.Length - nameWithoutExtension.TrimStart('0').Length;
+            newName = nameWithoutExtension.TrimStart('0');
+
+            // Put all but one of the removed zeros back in front, so "00012" becomes "0012" and
+            // "000" becomes "00"
+            if (leadingZeros > 1)
+            {
+                newName = newName.Insert(0, new string('0', leadingZeros - 1));
+            }
+            // A name of a single zero has no zero to spare and keeps its name.
+            if (newName.Length == 0)
+            {
+                newName = nameWithoutExtension;
+            }
+
+            string newPath = Path.Combine(directory, newName + extension);
+
+            File.Move(filePath, newPath);
+            renamedFiles.Add(newPath);
         }
 
-        string newPath = Path.Combine(directory, newName + extension);
-
-        File.Move(filePath, newPath);
+        MessageBox.Show("Files renamed successfully!");
+    }
+    catch (IOException ex)
+    {
+        MessageBox.Show(ex.Message);
     }
 
-    MessageBox.Show("Files renamed successfully!");
+    selectedFiles = renamedFiles.Concat(selectedFiles.Skip(renamedFiles.Count)).ToList();
+    fileListBox.ItemsSource = selectedFiles;
 }
 
         private void Close_Click(object sender, RoutedEventArgs e)
