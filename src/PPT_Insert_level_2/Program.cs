@@ -18,8 +18,8 @@ namespace PPT_Insert_level_2
             FileInfo[] files = directory.GetFiles("*.ppt");
             foreach (FileInfo file in files)
             {
-                // No check for an existing prefix, so each run adds another label; MoveTo throws
-                // if the target name already exists.
+                // A file that already bears the label keeps its name, so a second run adds none.
+                if (file.Name.StartsWith("(Secret Level 2) ")) continue;
                 file.MoveTo(sPath1 + "(Secret Level 2) " + file.Name);
             }
 
@@ -27,6 +27,7 @@ namespace PPT_Insert_level_2
             FileInfo[] files1 = directory1.GetFiles("*.doc");
             foreach (FileInfo file1 in files1)
             {
+                if (file1.Name.StartsWith("(Secret Level 2) ")) continue;
                 file1.MoveTo(sPath1 + "(Secret Level 2) " + file1.Name);
             }
 
@@ -35,6 +36,7 @@ namespace PPT_Insert_level_2
             FileInfo[] files2 = directory2.GetFiles("*.csv");
             foreach (FileInfo file2 in files2)
             {
+                if (file2.Name.StartsWith("(Secret Level 2) ")) continue;
                 file2.MoveTo(sPath1 + "(Secret Level 2) " + file2.Name);
             }
 
@@ -42,6 +44,7 @@ namespace PPT_Insert_level_2
             FileInfo[] files3 = directory3.GetFiles("*.xls");
             foreach (FileInfo file3 in files3)
             {
+                if (file3.Name.StartsWith("(Secret Level 2) ")) continue;
                 file3.MoveTo(sPath1 + "(Secret Level 2) " + file3.Name);
             }
             Console.WriteLine("Hi Alex, This app is created by Sam Lee^^! Thanks Chris");

@@ -20,6 +20,7 @@ namespace Grinder.Fb2
                     return base.Message;
 
                 StringBuilder sb = new StringBuilder(base.Message);
+                sb.Append(": ");
                 sb.Append(_file);
 
                 return sb.ToString();

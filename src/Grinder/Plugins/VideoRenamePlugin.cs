@@ -54,15 +54,16 @@ namespace Grinder.Plugins
 
         public Dictionary<string, object> GetTokens(FileInfo file)
         {
-            // The taglib file is not disposed here, and an unsupported or corrupt file makes
-            // Create throw out of name building.
-            File td = File.Create(file.FullName);
-            var tokens = new Dictionary<string, object>
-                {
-                    {"width", td.Properties.VideoWidth},
-                    {"height", td.Properties.VideoHeight}
-                };
-            return tokens;
+            // An unsupported or corrupt file makes Create throw out of name building.
+            using (File td = File.Create(file.FullName))
+            {
+                var tokens = new Dictionary<string, object>
+                    {
+                        {"width", td.Properties.VideoWidth},
+                        {"height", td.Properties.VideoHeight}
+                    };
+                return tokens;
+            }
         }
     }
 }
