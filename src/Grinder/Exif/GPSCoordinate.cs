@@ -6,7 +6,7 @@ namespace Grinder.Exif
     {
         #region Properties
 
-        public double Hours { get { return _hours.ToDouble(); } }
+        public double Degrees { get { return _degrees.ToDouble(); } }
         public double Minutes { get { return _minutes.ToDouble(); } }
         public double Seconds { get { return _seconds.ToDouble(); } }
 
@@ -16,16 +16,16 @@ namespace Grinder.Exif
 
         public GPSCoordinate(byte[] bytes)
         {
-            byte[] hours = new byte[8];
+            byte[] degrees = new byte[8];
             byte[] minutes = new byte[8];
             byte[] seconds = new byte[8];
 
-            // Copy bytes into separate arrays for HOURS, MINUTES and SECONDS
-            Array.Copy(bytes, 0, hours, 0, 8);
+            // Copy bytes into separate arrays for DEGREES, MINUTES and SECONDS
+            Array.Copy(bytes, 0, degrees, 0, 8);
             Array.Copy(bytes, 8, minutes, 0, 8);
             Array.Copy(bytes, 16, seconds, 0, 8);
 
-            _hours = new Rational(hours);
+            _degrees = new Rational(degrees);
             _minutes = new Rational(minutes);
             _seconds = new Rational(seconds);
         }
@@ -34,7 +34,7 @@ namespace Grinder.Exif
 
         #region Private fields
 
-        private readonly Rational _hours;
+        private readonly Rational _degrees;
         private readonly Rational _minutes;
         private readonly Rational _seconds;
 
@@ -44,17 +44,17 @@ namespace Grinder.Exif
 
         public TimeSpan ToTimeSpan()
         {
-            return new TimeSpan((int)Hours, (int)Minutes, (int)Seconds);
+            return new TimeSpan((int)Degrees, (int)Minutes, (int)Seconds);
         }
 
         public override string ToString()
         {
-            return Hours + "° " + Minutes + "' " + Seconds + "\"";
+            return Degrees + "° " + Minutes + "' " + Seconds + "\"";
         }
 
         public string ToString(string separator)
         {
-            return Hours + separator + Minutes + separator + Seconds;
+            return Degrees + separator + Minutes + separator + Seconds;
         }
 
         #endregion

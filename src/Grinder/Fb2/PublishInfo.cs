@@ -20,8 +20,8 @@ namespace Grinder.Fb2
         {
             XElement bookNameElement = element.Element(Constants.Xmlns + "book-name");
             BookName = bookNameElement == null ? "" : bookNameElement.Value;
-            XElement publiserElement = element.Element(Constants.Xmlns + "publisher");
-            Publisher = publiserElement == null ? "" : publiserElement.Value;
+            XElement publisherElement = element.Element(Constants.Xmlns + "publisher");
+            Publisher = publisherElement == null ? "" : publisherElement.Value;
             XElement cityElement = element.Element(Constants.Xmlns + "city");
             City = cityElement == null ? "" : cityElement.Value;
             XElement yearElement = element.Element(Constants.Xmlns + "year");

@@ -260,7 +260,7 @@ namespace Grinder.Renamer
                                     // is used.
                                     if (arg.ToUpper() == "D")
                                     {
-                                        value = coordinate.Hours;
+                                        value = coordinate.Degrees;
                                     }
                                     else if (arg.ToUpper() == "M")
                                     {

@@ -8,6 +8,6 @@ namespace Grinder.Renamer
         public const char LeftDelim = '[';
         public const char RightDelim = ']';
         public const char ArgumentDelim = ':';
-        public const char MulitArgDelim = ',';
+        public const char MultiArgDelim = ',';
     }
 }

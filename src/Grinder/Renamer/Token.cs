@@ -23,7 +23,7 @@ namespace Grinder.Renamer
       Name = tokenParts[0];
       if (tokenParts.Length > 1)
       {
-        string[] args = tokenParts[1].Split(RenamerConstants.MulitArgDelim);
+        string[] args = tokenParts[1].Split(RenamerConstants.MultiArgDelim);
         foreach (string arg in args)
         {
           _arguments.Add(arg);
@@ -43,10 +43,10 @@ namespace Grinder.Renamer
             str += RenamerConstants.ArgumentDelim;
             foreach (string arg in Arguments)
             {
-                str += arg + RenamerConstants.MulitArgDelim;
+                str += arg + RenamerConstants.MultiArgDelim;
             }
         }
-        str = str.Trim(RenamerConstants.MulitArgDelim) + RenamerConstants.RightDelim;
+        str = str.Trim(RenamerConstants.MultiArgDelim) + RenamerConstants.RightDelim;
 
         return str;
     }
