@@ -43,12 +43,10 @@ namespace Renamer
                 {
                     string directory = Path.GetDirectoryName(filePath);
                     string extension = Path.GetExtension(filePath);
-                    string nameWithoutExtension = Path.GetFileNameWithoutExtension(filePath);
 
-                    string newName = "";
                     // Numbers follow the dialog's FileNames order, so "1" goes to whichever path comes
                     // first there.
-                    newName = fileNumber.ToString();
+                    string newName = fileNumber.ToString();
                     fileNumber++;
                     string newPath = Path.Combine(directory, newName + extension);
 
@@ -83,11 +81,10 @@ namespace Renamer
             string nameWithoutExtension = Path.GetFileNameWithoutExtension(filePath);
 
             // Remove leading zeros from the file name
-            string newName = "";
             // Counts only leading '0' characters, e.g. "0007" gives 4 - 1 = 3; a name made only of
             // zeros trims to empty.
             int leadingZeros = nameWithoutExtension.Length - nameWithoutExtension.TrimStart('0').Length;
-            newName = nameWithoutExtension.TrimStart('0');
+            string newName = nameWithoutExtension.TrimStart('0');
 
             // Put all but one of the removed zeros back in front, so "00012" becomes "0012" and
             // "000" becomes "00"

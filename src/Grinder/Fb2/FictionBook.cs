@@ -44,8 +44,7 @@ namespace Grinder.Fb2
 
             if (description == null)
             {
-                const string message = "No <description> tag found";
-                throw new FictionBookParseException(message, filepath);
+                throw new FictionBookParseException("No <description> tag found", filepath);
             }
 
             XElement element = description.Element(Constants.Xmlns + "title-info");

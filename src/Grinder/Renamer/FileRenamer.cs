@@ -237,7 +237,7 @@ namespace Grinder.Renamer
                                 value = dateTime.ToString("G");
                                 // A format argument overrides the default "G" pattern; an invalid
                                 // one keeps the "G" text.
-                                if (tok.Arguments.Count() > 0)
+                                if (tok.Arguments.Count > 0)
                                 {
                                     try
                                     {
