@@ -361,11 +361,9 @@ namespace Grinder.Renamer
                     File.Copy(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
                     break;
                 case FileProcessingMode.Move:
+                case FileProcessingMode.Rename:
                     // A failed move leaves the source in place, and a new name equal to the old one,
                     // or differing only in case, keeps the file.
-                    File.Move(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
-                    break;
-                case FileProcessingMode.Rename:
                     File.Move(processFileParams.File.FullName, newFile.FullName, processFileParams.Overwrite);
                     break;
             }
